@@ -609,7 +609,7 @@ public class MainLoad : MonoBehaviour
     {
         if (isFirst)
         {
-            SceneManager.LoadScene("SelectRole");
+            SceneManager.LoadScene("Story");
         }
         else
         {
