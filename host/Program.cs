@@ -59,7 +59,7 @@ public class Player
 
     static Transform Lookup(string path)
     {
-        string[] names = path.Split('/');
+        string[] names = path.Trim('/').Split('/');
         Transform found = null;
         foreach (GameObject root in Engine.Roots) if (root.name == names[0]) found = root.transform;
         for (int n = 1; n < names.Length && found != null; n++)

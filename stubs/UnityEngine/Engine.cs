@@ -101,14 +101,14 @@ namespace UnityEngine
         // Awake (once) and OnEnable, or OnDisable, for every script whose being active in the hierarchy changed.
         internal static void Propagate(GameObject go, bool enable)
         {
-            if (building || go.destroyed || !go.active) return;
+            if (building || go.destroyed) return;
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour mb && go.activeInHierarchy == enable)
                 {
                     if (enable) Enable(mb);
                     else if (mb.enabledNow) { mb.enabledNow = false; Call(mb, "OnDisable", null); }
                 }
-            foreach (Transform child in go.transform.children.ToArray()) Propagate(child.gameObject, enable);
+            foreach (Transform child in go.transform.children.ToArray()) if (child.gameObject.active) Propagate(child.gameObject, enable);
         }
 
         internal static void Enable(MonoBehaviour mb)
