@@ -41,5 +41,14 @@ public class Game
         return game;
     }
 
+    // A returning player with 5 of goods 0 (bought at 20, sold at 30) in the warehouse.
+    public static Game Stocked()
+    {
+        Game game = Returning();
+        MainLoad.Goods_now.Add(new System.Collections.Generic.List<string> { "0", "5", "30" });
+        MainLoad.Perdata[1] = "0|100";
+        return game;
+    }
+
     public void NoErrors() { Assert.Equal(0, Engine.Errors); }
 }
