@@ -50,5 +50,13 @@ public class Game
         return game;
     }
 
+    public static bool Active(string path)
+    {
+        string[] names = path.Split('/', 2);
+        foreach (GameObject root in Engine.Roots)
+            if (root.name == names[0]) return root.transform.Find(names[1]).gameObject.activeInHierarchy;
+        return false;
+    }
+
     public void NoErrors() { Assert.Equal(0, Engine.Errors); }
 }

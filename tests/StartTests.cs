@@ -36,6 +36,7 @@ public class StartTests
         Assert.Contains("Canvas/MainUI/Fans/Num: 0", screen);
         Assert.Contains("Canvas/MainUI/Cash/Num: 200", screen);
         Assert.Equal("1", MainLoad.Perdata[12]);
+        Assert.True(Game.Active("AD/TimeLink"));
         again.NoErrors();
     }
 }
