@@ -8,7 +8,9 @@ public class BuyTests
     public void BuyingFillsTheWarehouse()
     {
         Game game = Game.Returning();
-        game.Do("click Canvas/MainUI/GoodsBT", "wait 0.2", "click " + Panel + "CanSelect/Viewport/Content/0", "click " + Panel + "CanSelect/Viewport/Content/0", "wait 0.1");
+        game.Do("click Canvas/MainUI/GoodsBT", "wait 0.2");
+        Assert.Contains("is not interactable", game.Do("click " + Panel + "FullBT"));
+        game.Do("click " + Panel + "CanSelect/Viewport/Content/0", "click " + Panel + "CanSelect/Viewport/Content/0", "wait 0.1");
         string screen = game.Do("show " + Panel);
         Assert.Contains("Selected/Viewport/Content/0/Num: 2", screen);
         Assert.Contains("CangNum: 仓库容量：2 / 5", screen);

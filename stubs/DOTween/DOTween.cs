@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, OutBack, OutCubic, InBack, InOutBack }
+    public enum Ease { OutBack, OutCubic, InBack, InOutBack }
 
     public class Tweener
     {

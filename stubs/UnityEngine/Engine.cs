@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static bool building;
         static string pendingScene;
 
-        public static int FrameCount { get; private set; }
+        static int frame;
         public static int Errors { get; private set; }
         // The host's parts: it builds a scene's roots, makes a prefab for a Resources.Load path, and sees the console.
         public static Func<string, IEnumerable<GameObject>> SceneBuilder;
@@ -37,7 +37,7 @@ namespace UnityEngine
         public static void Reset()
         {
             roots.Clear(); invokes.Clear(); toDestroy.Clear(); loaded.Clear();
-            pendingScene = null; FrameCount = 0; Errors = 0;
+            pendingScene = null; frame = 0; Errors = 0;
         }
 
         public static void LoadScene(string name) { pendingScene = name; }
@@ -45,7 +45,7 @@ namespace UnityEngine
         // One frame of a 60-frames-a-second game.
         public static void Frame()
         {
-            FrameCount++;
+            frame++;
             if (pendingScene != null) BuildScene();
             foreach (MonoBehaviour mb in Scripts())
                 if (!mb.started && mb.gameObject.activeInHierarchy && !mb.gameObject.destroyed)
@@ -55,7 +55,7 @@ namespace UnityEngine
                 }
             foreach (MonoBehaviour mb in Scripts())
                 if (mb.started && mb.gameObject.activeInHierarchy && !mb.gameObject.destroyed) Call(mb, "Update", null);
-            foreach (var inv in invokes.Where(i => i.due <= FrameCount).ToList())
+            foreach (var inv in invokes.Where(i => i.due <= frame).ToList())
             {
                 invokes.Remove(inv);
                 if (!inv.target.gameObject.destroyed) Call(inv.target, inv.method, null);
@@ -148,7 +148,7 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour mb, string method, float seconds)
         {
-            invokes.Add((mb, method, FrameCount + Math.Max(0, (int)Math.Ceiling(seconds * FramesPerSecond - 0.001))));
+            invokes.Add((mb, method, frame + Math.Max(0, (int)Math.Ceiling(seconds * FramesPerSecond - 0.001))));
         }
 
         internal static void Destroy(Object obj)

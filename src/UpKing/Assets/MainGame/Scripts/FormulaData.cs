@@ -4,8 +4,8 @@ public static class FormulaData
 {
     //每日任务目标 按任务类型排序
     //0直播次数 1带货节 2连麦PK胜利 3形象升级 4直播间升级 5技能升级 6仓库升级 7新增粉丝 8商品售出 9带货收入 10直播打赏
-    public static List<int> TaskTarget = new List<int> { 1, 1, 1, 2, 2, 2, 1, 500, 10, 300, 100 };
-    public static int TaskCashInit = 200;//每日任务奖励现金(每个角色等级)
+    static List<int> TaskTarget = new List<int> { 1, 1, 1, 2, 2, 2, 1, 500, 10, 300, 100 };
+    static int TaskCashInit = 200;//每日任务奖励现金(每个角色等级)
 
     //数字显示 亿 万
     public static string NumShow(int yi, int num, int digits)
