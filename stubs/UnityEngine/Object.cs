@@ -69,8 +69,6 @@ namespace UnityEngine
             return typeof(T).Assembly == typeof(GameObject).Assembly && !typeof(T).IsAbstract ? AddComponent<T>() : null;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         public void SendMessage(string methodName, object value)
         {
             bool found = false;
