@@ -33,6 +33,8 @@ public class GameUI : MonoBehaviour {
         MainLoad.EndData = new List<string> { "0", "0", "0", "0", "0" };
         skillTime_other = 0;
         isSellOut = false;
+        transform.Find("PKNum").gameObject.SetActive(MainLoad.SellID == 2);
+        transform.Find("AllGoods").gameObject.SetActive(MainLoad.SellID != 2);
     }
     void UpdateData() {
         MainLoad.GameTimeLast_Now++;

@@ -105,7 +105,9 @@ public class MainScreenTests
         Assert.Contains("成就未完成！", game.Do("click Canvas/MainUI/AchieveBT", "wait 0.5", "click " + Row + "GetBT", "wait 0.1", "show"));
         MainLoad.Perdata[5] = "10";
         game.Do("click " + Panels + "AchievePanel/CloseBT", "wait 0.5", "click Canvas/MainUI/AchieveBT", "wait 0.5");
-        Assert.Contains("Tip: 直播天数达到(10/20)", game.Do("click " + Row + "GetBT", "wait 0.1", "show " + Row));
+        string screen = game.Do("click " + Row + "GetBT", "wait 0.1", "show");
+        Assert.Contains(Row + "Tip: 直播天数达到(10/20)", screen);
+        Assert.Contains("CashNum/Num: +3000\n", screen);
         Assert.Equal("0|3200", MainLoad.Perdata[1]);
         game.NoErrors();
     }

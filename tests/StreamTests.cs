@@ -12,6 +12,7 @@ public class StreamTests
         Assert.Contains("Canvas/GameUI/Time: 剩余时间：2", screen);
         Assert.Contains("Canvas/GameUI/LineNum: 在线：", screen);
         Assert.Contains("Canvas/GameUI/AllGoods/Viewport/Content/0/CashNeed/Num: 30", screen);
+        Assert.DoesNotContain("Canvas/GameUI/PKNum", screen);
         Assert.Contains("Canvas/GameUI/AllMessage/AllMess/PerMessage(Clone)/Text: ", screen);
 
         Assert.Contains("暂停", game.Do("click Canvas/GameUI/PauseBT", "wait 0.1", "show " + Panels + "PausePanel"));
@@ -68,6 +69,7 @@ public class StreamTests
         game.Do("click Canvas/MainUI/LinePkBT", "wait 0.5", "click " + Panels + "LinePKPanel/AllPK/Viewport/Content/1/PkBT", "wait 0.5");
         Assert.True(MainLoad.isSelling);
         Assert.Contains("Canvas/GameUI/PKNum/NumA: 支持率：50%", game.Do("show Canvas/GameUI/PKNum"));
+        Assert.False(Game.Active("Canvas/GameUI/AllGoods"));
         Assert.True(System.Linq.Enumerable.First(UnityEngine.Engine.Roots, r => r.name == "Scene").transform.Find("PKScene").gameObject.activeSelf);
         game.Do("wait 3");
         Assert.NotEqual(50, MainLoad.PKNum);

@@ -165,8 +165,8 @@ public class PerAchieve : MonoBehaviour
                 MainLoad.Perdata[1] = (int.Parse(MainLoad.Perdata[1].Split('|')[0])+1).ToString() + "|"
                     + (int.Parse(MainLoad.Perdata[1].Split('|')[1]) - 100000000).ToString();
             }
-            OnEnableUpdate();
             MainLoad.TipShow.Add(new List<string> { "2", AwardNum.ToString() });
+            OnEnableUpdate();
             MainLoad.isSaveData = true;
         }
         else
