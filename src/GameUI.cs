@@ -93,8 +93,8 @@ public class GameUI : MonoBehaviour {
         if (fans > MainLoad.FansMax) {
             fans = MainLoad.FansMax;
         }
+        MainLoad.EndData[2] = (long.Parse(MainLoad.EndData[2]) + fans - long.Parse(MainLoad.Perdata[0])).ToString();
         MainLoad.Perdata[0] = fans.ToString();
-        MainLoad.EndData[2] = (long.Parse(MainLoad.EndData[2]) + num).ToString();
     }
     //售卖概率 价格越高越难卖
     bool SellRand(int id) {

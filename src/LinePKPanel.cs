@@ -40,7 +40,7 @@ public class LinePKPanel : MonoBehaviour
 
         transform.Find("UpDateBT").Find("Text").GetComponent<Text>().text = "刷新";
 
-        transform.Find("AllPK").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (20 + 360 * Mathf.FloorToInt(MainLoad.PlayerLv_Data.Count / 3f)));
+        transform.Find("AllPK").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (20 + 360 * Mathf.CeilToInt((MainLoad.PlayerLv_Data.Count - 1) / 3f)));
         for (int i = 1; i < MainLoad.PlayerLv_Data.Count; i++)
         {
             string pathName = null;

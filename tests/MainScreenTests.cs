@@ -75,6 +75,12 @@ public class MainScreenTests
         Assert.Contains("Price: 20 / <color=#ff0000ff>0</color>", game.Do("click " + Row + "ReduceBT", "click " + Row + "ReduceBT", "show " + Row));
         Assert.Contains("不能再低了，已经免费送了！", game.Do("click " + Row + "ReduceBT", "wait 0.1", "show"));
         Assert.Equal("0", MainLoad.GoodsPriceInit_now[0]);
+        // an odd purchase price: the price follows the factor down to 0 and stops there
+        MainLoad.Goods_All[0][0] = "5";
+        MainLoad.Goods_now[0][2] = "5";
+        MainLoad.GoodsPriceInit_now[0] = "1";
+        for (int i = 0; i < 3; i++) game.Do("click " + Row + "ReduceBT");
+        Assert.Equal(new[] { "0", "0" }, new[] { MainLoad.Goods_now[0][2], MainLoad.GoodsPriceInit_now[0] });
         game.NoErrors();
     }
 
@@ -181,8 +187,13 @@ public class MainScreenTests
         Game game = Game.Returning();
         MainLoad.Perdata[0] = "50000";
         MainLoad.LinePKData_now[1][0] = "1";
+        // seven rivals: the seventh starts a third row, which the scroll area must hold
+        MainLoad.PlayerLv_Data.Add(new List<string> { "王牌主播", "1000000000" });
+        MainLoad.LinePKData_now.Add(new List<string> { "0" });
         const string Pk = Panels + "LinePKPanel/";
         Assert.Contains("1/PkBT/Text: 已挑战", game.Do("click Canvas/MainUI/LinePkBT", "wait 0.5", "show " + Pk));
+        UnityEngine.Transform content = System.Linq.Enumerable.First(UnityEngine.Engine.Roots, r => r.name == "Canvas").transform.Find("PanelUI/LinePKPanel/AllPK/Viewport/Content");
+        Assert.True(content.GetComponent<UnityEngine.RectTransform>().size[1] > -content.Find("7").localPosition.y);
         string screen = game.Do("click " + Pk + "UpDateBT", "wait 0.5", "show " + Pk);
         Assert.Contains("1/PkBT/Text: 挑战", screen);
         Assert.Contains("updateNum: 今日刷新次数：1/10", screen);

@@ -17,6 +17,7 @@ public class TrueRandom : MonoBehaviour
             byte[] randomNumber = new byte[4];
             RandomNumberGenerator rng = new RNGCryptoServiceProvider();
             rng.GetBytes(randomNumber);
+            rng.Dispose();
 
             value = System.BitConverter.ToInt32(randomNumber, 0);
 

@@ -27,6 +27,9 @@ namespace DG.Tweening
 
         public static Tweener DOFade(this AudioSource a, float endValue, float duration) { a.volume = endValue; return done; }
 
+        // Every tween here has ended at once: none is left to kill or complete.
+        public static int DOKill(this Component t, bool complete) { return 0; }
+
         public static Tweener SetEase(this Tweener t, Ease ease) { return t; }
 
         public static Tweener SetEase(this Tweener t, Ease ease, float overshoot) { return t; }

@@ -24,6 +24,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
+        public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
     }
 
     public static class Screen
@@ -49,7 +50,10 @@ namespace UnityEngine
     {
         public enum Axis { Horizontal, Vertical }
 
-        public void SetSizeWithCurrentAnchors(Axis axis, float size) { }
+        // The size last set on each axis.
+        public readonly float[] size = new float[2];
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size) { this.size[(int)axis] = size; }
     }
 
     public class AudioSource : Behaviour

@@ -73,7 +73,7 @@ public class UpRoomPanel : MonoBehaviour
 
 
             transform.Find("Lv").GetComponent<UnityEngine.UI.Text>().text = "等级：Lv @ <color=#DE2F21ff>（满级）</color>".Replace("@", MainLoad.Perdata[2]);
-            transform.Find("FansAdd").GetComponent<UnityEngine.UI.Text>().text = "吸粉：@ /秒"
+            transform.Find("FansAdd").GetComponent<UnityEngine.UI.Text>().text = "吸粉加成：+@%"
                 .Replace("@", FormulaData.RoomFansAdd(int.Parse(MainLoad.Perdata[2])).ToString());
         }
         transform.Find("UpBT").Find("CashNeed").Find("Num").GetComponent<UnityEngine.UI.Text>().text

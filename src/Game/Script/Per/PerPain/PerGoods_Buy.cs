@@ -47,6 +47,7 @@ public class PerGoods_Buy : MonoBehaviour
                 transform.Find("Unlock").GetComponent<UnityEngine.UI.Text>().text = "(粉丝#解锁)".Replace("#", FormulaData.NumShow(0, int.Parse(MainLoad.Goods_All[int.Parse(name)][1]), 1));
                 transform.Find("CashNeed").gameObject.SetActive(false);
                 transform.Find("Unlock").gameObject.SetActive(true);
+                isTipShow = true;
             }
         }
     }

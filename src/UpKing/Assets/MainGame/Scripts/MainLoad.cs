@@ -483,7 +483,7 @@ public class MainLoad : MonoBehaviour
             FestivalData_Now = new List<List<string>>();
             LinePKData_now = new List<List<string>>();
             Achieve_now = new List<List<string>>();
-            xmlDoc.Load(XmlReader.Create(Application.persistentDataPath + "/" + saveName, settings));
+            using (XmlReader reader = XmlReader.Create(Application.persistentDataPath + "/" + saveName, settings)) xmlDoc.Load(reader);
             //以循环的方式读取父节点下面的相关节点  
             XmlNodeList nodeList = xmlDoc.SelectSingleNode("data").ChildNodes;
             foreach (XmlElement xe in nodeList)

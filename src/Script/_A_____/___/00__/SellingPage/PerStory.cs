@@ -13,6 +13,7 @@ public class PerStory : MonoBehaviour
     }
     void OnEnableData()
     {
+        transform.DOKill(true);
         posiA = transform.localPosition;
         transform.localScale = new Vector3(0, 0, 0);
     }

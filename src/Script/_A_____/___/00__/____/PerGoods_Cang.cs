@@ -67,7 +67,7 @@ public class PerGoods_Cang : MonoBehaviour
             {
                 if(int.Parse(MainLoad.Goods_now[i][2])> 0)
                 {
-                    MainLoad.Goods_now[i][2] = (int.Parse(MainLoad.Goods_now[i][2]) - int.Parse(MainLoad.Goods_All[int.Parse(name)][0])/2).ToString();
+                    MainLoad.Goods_now[i][2] = ((int)(int.Parse(MainLoad.Goods_All[int.Parse(name)][0]) * (float.Parse(MainLoad.GoodsPriceInit_now[int.Parse(name)]) - 0.5f))).ToString();
                     MainLoad.GoodsPriceInit_now[int.Parse(name)] = (float.Parse(MainLoad.GoodsPriceInit_now[int.Parse(name)])-0.5f).ToString();
                     PriceShow();
                     MainLoad.isSaveData = true;
@@ -93,7 +93,7 @@ public class PerGoods_Cang : MonoBehaviour
             {
                 if (int.Parse(MainLoad.Goods_now[i][2]) < (int.Parse(MainLoad.Goods_All[int.Parse(name)][0])*3))
                 {
-                    MainLoad.Goods_now[i][2] = (int.Parse(MainLoad.Goods_now[i][2]) + int.Parse(MainLoad.Goods_All[int.Parse(name)][0]) / 2).ToString();
+                    MainLoad.Goods_now[i][2] = ((int)(int.Parse(MainLoad.Goods_All[int.Parse(name)][0]) * (float.Parse(MainLoad.GoodsPriceInit_now[int.Parse(name)]) + 0.5f))).ToString();
                     MainLoad.GoodsPriceInit_now[int.Parse(name)] = (float.Parse(MainLoad.GoodsPriceInit_now[int.Parse(name)]) + 0.5f).ToString();
                     PriceShow();
                     MainLoad.isSaveData = true;
