@@ -98,11 +98,11 @@ public class GameUI : MonoBehaviour {
     }
     //售卖概率 价格越高越难卖
     bool SellRand(int id) {
-        return TrueRandom.GetRanom(100) < MainLoad.SellRandInit * (4 - float.Parse(MainLoad.GoodsPriceInit_now[id])) / 4;
+        return TrueRandom.GetRandom(100) < MainLoad.SellRandInit * (4 - float.Parse(MainLoad.GoodsPriceInit_now[id])) / 4;
     }
     void SellGoods() {
         if (MainLoad.Goods_now.Count > 0) {
-            int T = TrueRandom.GetRanom(MainLoad.Goods_now.Count);
+            int T = TrueRandom.GetRandom(MainLoad.Goods_now.Count);
             int id = int.Parse(MainLoad.Goods_now[T][0]);
             if (SellRand(id)) {
                 int num = 1 + int.Parse(MainLoad.LineNum_Now) / MainLoad.Line_FansAddInit;
@@ -120,7 +120,7 @@ public class GameUI : MonoBehaviour {
     }
     void SellGoods_Festival() {
         int id = int.Parse(MainLoad.Festival_All[MainLoad.FestivalID_now][3])
-            + TrueRandom.GetRanom(int.Parse(MainLoad.Festival_All[MainLoad.FestivalID_now][4]) - int.Parse(MainLoad.Festival_All[MainLoad.FestivalID_now][3]) + 1);
+            + TrueRandom.GetRandom(int.Parse(MainLoad.Festival_All[MainLoad.FestivalID_now][4]) - int.Parse(MainLoad.Festival_All[MainLoad.FestivalID_now][3]) + 1);
         if (SellRand(id)) {
             SellAdd(id, 1 + int.Parse(MainLoad.LineNum_Now) / MainLoad.Line_FansAddInit, int.Parse(MainLoad.Goods_All[id][0]) * (1 + MainLoad.FestivalMoneyGet));
         }
@@ -141,7 +141,7 @@ public class GameUI : MonoBehaviour {
             skillTime_other--;
         }
         else {
-            MainLoad.skillID_other = TrueRandom.GetRanom(MainLoad.SkillData_All.Count);
+            MainLoad.skillID_other = TrueRandom.GetRandom(MainLoad.SkillData_All.Count);
             skillTime_other = int.Parse(MainLoad.SkillData_All[MainLoad.skillID_other][6]);
         }
     }
@@ -149,12 +149,12 @@ public class GameUI : MonoBehaviour {
     void UpdatePKNum() {
         float rand = 50;
         if (MainLoad.skillID_now >= 0 && MainLoad.skillID_now == MainLoad.skillID_other + 1) {
-            rand = rand + MainLoad.RandPKSucessInit;
+            rand = rand + MainLoad.RandPKSuccessInit;
         }
         else if (MainLoad.skillID_now >= 0 && MainLoad.skillID_other == MainLoad.skillID_now + 1) {
-            rand = rand - MainLoad.RandPKSucessInit;
+            rand = rand - MainLoad.RandPKSuccessInit;
         }
-        if (TrueRandom.GetRanom(100) < rand) {
+        if (TrueRandom.GetRandom(100) < rand) {
             MainLoad.PKNum++;
         }
         else {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class PerMessage : MonoBehaviour
 {
-    string MessgageText ;
+    string MessageText;
     void Start()
     {
         initData();
@@ -13,15 +13,15 @@ public class PerMessage : MonoBehaviour
     {
         if (MainLoad.SellID == 2)
         {
-            MessgageText = MainLoad.PKMessageText[TrueRandom.GetRanom(MainLoad.PKMessageText.Count)];
+            MessageText = MainLoad.PKMessageText[TrueRandom.GetRandom(MainLoad.PKMessageText.Count)];
         }
         else
         {
-            MessgageText = MainLoad.AllMessageText[(MainLoad.skillID_now + 1)][TrueRandom.GetRanom(MainLoad.AllMessageText[(MainLoad.skillID_now + 1)].Count)];
+            MessageText = MainLoad.AllMessageText[(MainLoad.skillID_now + 1)][TrueRandom.GetRandom(MainLoad.AllMessageText[(MainLoad.skillID_now + 1)].Count)];
         }
     }
     void initShow()
     {
-        transform.Find("Text").GetComponent<Text>().text = "<color=#00ffffff>@：</color><color=#ffffffff>$</color>".Replace("@", RandName.RandNameGet()).Replace("$", MessgageText);
+        transform.Find("Text").GetComponent<Text>().text = "<color=#00ffffff>@：</color><color=#ffffffff>$</color>".Replace("@", RandName.RandNameGet()).Replace("$", MessageText);
     }
 }

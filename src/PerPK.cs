@@ -13,7 +13,7 @@ public class PerPK : MonoBehaviour
     }
     void OnEnable()
     {
-        Invoke("OnEnbleShow", 0.1f);
+        Invoke("OnEnableShow", 0.1f);
     }
     private void Update()
     {
@@ -24,7 +24,7 @@ public class PerPK : MonoBehaviour
         transform.Find("Name").GetComponent<Text>().text = MainLoad.PlayerLv_Data[int.Parse(name)][0];
         transform.Find("UnLockTip").GetComponent<Text>().text = "（粉丝@解锁）".Replace("@", FormulaData.NumShow(0, int.Parse(MainLoad.PlayerLv_Data[int.Parse(name)][1]),1));
     }
-    void OnEnbleShow()
+    void OnEnableShow()
     {
         playerLv = 0;
         for (int i = 0; i < MainLoad.PlayerLv_Data.Count; i++)

@@ -25,7 +25,7 @@ public class FormulaDataTests
         new Game().Do("wait 0.1");
         for (int n = 0; n < 20; n++)
         {
-            List<List<string>> tasks = FormulaData.TaskCreat(1);
+            List<List<string>> tasks = FormulaData.TaskCreate(1);
             Assert.Equal(5, tasks.Count);
             Assert.Equal(5, new HashSet<string>(tasks.ConvertAll(t => t[0])).Count);
             Assert.DoesNotContain(tasks, t => t[0] == "1" || t[0] == "2");

@@ -4,7 +4,7 @@ using UnityEngine;
 public class TrueRandom : MonoBehaviour
 {
 
-    public static int GetRanom(int rangeMax)  // 返回值 >= 0 && < 进来的数值
+    public static int GetRandom(int rangeMax)  // 返回值 >= 0 && < 进来的数值
     {
         int value = 0;
 

@@ -27,7 +27,7 @@ public class DataCode : MonoBehaviour {
                 strg = strg + str.Substring(t,1);
             }
         }
-        strg = strg + otherCode[TrueRandom.GetRanom(otherCode.Count)];
+        strg = strg + otherCode[TrueRandom.GetRandom(otherCode.Count)];
         return strg;
     }
     

@@ -43,7 +43,7 @@ public class DayTaskPanel : MonoBehaviour {
 
     void updateTaskData() {//更新任务
         MainLoad.DayTask_now = new List<List<string>>();
-        MainLoad.DayTask_now = FormulaData.TaskCreat(0);//刷新赠送每日任务
+        MainLoad.DayTask_now = FormulaData.TaskCreate(0);//刷新赠送每日任务
     }
 
     void updateNumShow() {

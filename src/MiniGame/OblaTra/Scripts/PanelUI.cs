@@ -6,7 +6,7 @@ public class PanelUI : MonoBehaviour {
 
     bool isShowBack;
 
-    GameObject TipText, TipCash, TipGoods, TipLvUp, TipSkil;
+    GameObject TipText, TipCash, TipGoods, TipLvUp, TipSkill;
 
     void Awake () {
         initData();
@@ -21,7 +21,7 @@ public class PanelUI : MonoBehaviour {
         TipCash = (GameObject)Resources.Load("TipShow/TipCash");
         TipGoods = (GameObject)Resources.Load("TipShow/TipGoods");
         TipLvUp = (GameObject)Resources.Load("TipShow/TipLvUp");
-        TipSkil = (GameObject)Resources.Load("TipShow/TipSkill");
+        TipSkill = (GameObject)Resources.Load("TipShow/TipSkill");
     }
     void UpdateShow() {
         isShowBack = false;
@@ -237,7 +237,7 @@ public class PanelUI : MonoBehaviour {
             }
             else if (MainLoad.TipShow[0][0] == "5") {
                 MainLoad.AudioID = 3;
-                GameObject Obj = (GameObject)Instantiate(TipSkil);
+                GameObject Obj = (GameObject)Instantiate(TipSkill);
                 Obj.transform.parent = transform;
                 Obj.transform.localPosition = new Vector3(0f, 0f, 0f);
                 Obj.name = MainLoad.TipShow[0][1];

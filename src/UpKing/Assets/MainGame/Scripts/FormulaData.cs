@@ -107,7 +107,7 @@ public static class FormulaData
             }
         }
     }
-    public static List<List<string>> TaskCreat(int first)//生成每日任务 0类型 1目标 2奖励 3进度 4是否领取
+    public static List<List<string>> TaskCreate(int first)//生成每日任务 0类型 1目标 2奖励 3进度 4是否领取
     {
         int playerLv = 0;
         for (int i = 0; i < MainLoad.PlayerLv_Data.Count; i++)
@@ -128,7 +128,7 @@ public static class FormulaData
         List<List<string>> tasks = new List<List<string>>();
         for (int i = 0; i < 5; i++)
         {
-            int type = allType[TrueRandom.GetRanom(allType.Count)];
+            int type = allType[TrueRandom.GetRandom(allType.Count)];
             allType.Remove(type);
             tasks.Add(new List<string> { type.ToString(), TaskTarget[type].ToString(), (TaskCashInit * (playerLv + 1)).ToString(), "0", "0" });
         }

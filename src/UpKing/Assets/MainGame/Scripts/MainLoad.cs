@@ -91,7 +91,7 @@ public class MainLoad : MonoBehaviour
     public static List<List<string>> Festival_All;//节日活动数据
     public static List<List<int>> MessageCD_data;//发评论CD区间
     public static List<List<int>> AwardRange;//奖励范围区间
-    public static float RandPKSucessInit = 20f;
+    public static float RandPKSuccessInit = 20f;
     public static float FansAddForGoodsInit = 5f;//推广商品增加粉丝数初始
     public static int FansAddForPKInit = 100;//PK用的
     public static float lineNumForAllInit = 5f;//粉丝数加成(全局)
@@ -124,7 +124,7 @@ public class MainLoad : MonoBehaviour
         LoadData();
         InitData();
         ReadData();
-        Invoke("SwitchSence", 0.5f);
+        Invoke("SwitchScene", 0.5f);
     }
     void AppSet()
     {
@@ -605,7 +605,7 @@ public class MainLoad : MonoBehaviour
             }
         }
     }
-    void SwitchSence()
+    void SwitchScene()
     {
         if (isFirst)
         {

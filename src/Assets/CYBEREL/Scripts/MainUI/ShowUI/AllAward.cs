@@ -44,13 +44,13 @@ public class AllAward : MonoBehaviour
         else
         {
             AddAWardCD = 30;
-            RandGetAward = TrueRandom.GetRanom(100) + 1;
+            RandGetAward = TrueRandom.GetRandom(100) + 1;
             //随机获取掉落物
             for (int i = 0; i < MainLoad.AwardRange.Count; i++)
             {
                 if (int.Parse(MainLoad.LineNum_Now) >= MainLoad.AwardRange[i][0])
                 {
-                    RandAwardID = TrueRandom.GetRanom(MainLoad.AwardRange[i][2] - MainLoad.AwardRange[i][1] + 1) + MainLoad.AwardRange[i][1];
+                    RandAwardID = TrueRandom.GetRandom(MainLoad.AwardRange[i][2] - MainLoad.AwardRange[i][1] + 1) + MainLoad.AwardRange[i][1];
                     break;
                 }
             }

@@ -126,7 +126,7 @@ public class AllSkillShow : MonoBehaviour
                 if (SkillID_CanUse.Count > 0)
                 {
                     //手动点击技能球
-                    transform.Find(SkillID_CanUse[TrueRandom.GetRanom(SkillID_CanUse.Count)].ToString()).SendMessage("clickBT");
+                    transform.Find(SkillID_CanUse[TrueRandom.GetRandom(SkillID_CanUse.Count)].ToString()).SendMessage("clickBT");
                 }
             }
         }

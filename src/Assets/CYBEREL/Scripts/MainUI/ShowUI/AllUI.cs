@@ -129,7 +129,7 @@ public class AllUI : MonoBehaviour
             if (MainLoad.Perdata[11] == "-1")
             {
                 MainLoad.DayTask_now = new List<List<string>>();
-                MainLoad.DayTask_now = FormulaData.TaskCreat(1);
+                MainLoad.DayTask_now = FormulaData.TaskCreate(1);
             }
             //每日任务 - 第二天
             if (MainLoad.Perdata[11] != System.DateTime.Now.Year.ToString() + "|" + System.DateTime.Now.Month.ToString() + "|" + System.DateTime.Now.Day.ToString())
