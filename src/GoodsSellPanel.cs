@@ -43,12 +43,12 @@ public class GoodsSellPanel : MonoBehaviour
         transform.Find("AllGoods").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (10 + 120 * MainLoad.Goods_now.Count));
         for (int i = 0; i < MainLoad.Goods_now.Count; i++)
         {
-            GameObject GD = Instantiate((GameObject)Resources.Load("AllGoods/sell/" + MainLoad.Goods_now[i][0]));
-            GD.name = MainLoad.Goods_now[i][0];
-            GD.transform.parent = transform.Find("AllGoods").Find("Viewport").Find("Content");
-            GD.transform.localScale = new Vector3(1, 1, 1);
+            GameObject goods = Instantiate((GameObject)Resources.Load("AllGoods/sell/" + MainLoad.Goods_now[i][0]));
+            goods.name = MainLoad.Goods_now[i][0];
+            goods.transform.parent = transform.Find("AllGoods").Find("Viewport").Find("Content");
+            goods.transform.localScale = new Vector3(1, 1, 1);
 
-            GD.transform.localPosition = new Vector3(0, -65 - 120 * i, 0);
+            goods.transform.localPosition = new Vector3(0, -65 - 120 * i, 0);
         }
     }
 

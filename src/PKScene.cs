@@ -33,18 +33,18 @@ public class PKScene : MonoBehaviour
         }
 
 
-        GameObject NBG = Instantiate(Resources.Load("AllScene/SceneB/" + RoomID_A)) as GameObject;
-        NBG.transform.parent = transform.Find("ShowA").Find("SceneB");
-        NBG.transform.localScale = new Vector3(1, 1, 1);
-        NBG.transform.localPosition = new Vector3(0, 0, 0);
-        NBG.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
+        GameObject sceneB = Instantiate(Resources.Load("AllScene/SceneB/" + RoomID_A)) as GameObject;
+        sceneB.transform.parent = transform.Find("ShowA").Find("SceneB");
+        sceneB.transform.localScale = new Vector3(1, 1, 1);
+        sceneB.transform.localPosition = new Vector3(0, 0, 0);
+        sceneB.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
 
 
-        GameObject NFG = Instantiate(Resources.Load("AllScene/SceneF/" + RoomID_A)) as GameObject;
-        NFG.transform.parent = transform.Find("ShowA").Find("SceneF");
-        NFG.transform.localScale = new Vector3(1, 1, 1);
-        NFG.transform.localPosition = new Vector3(0, 0, 0);
-        NFG.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
+        GameObject sceneF = Instantiate(Resources.Load("AllScene/SceneF/" + RoomID_A)) as GameObject;
+        sceneF.transform.parent = transform.Find("ShowA").Find("SceneF");
+        sceneF.transform.localScale = new Vector3(1, 1, 1);
+        sceneF.transform.localPosition = new Vector3(0, 0, 0);
+        sceneF.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
 
 
 
@@ -53,11 +53,11 @@ public class PKScene : MonoBehaviour
             Destroy(transform.Find("ShowA").Find("Actor").GetChild(i).gameObject);
         }
 
-        GameObject GG = Instantiate(Resources.Load("AllScene/Actor/" + MainLoad.Perdata[12] + "/" + ActorID_A)) as GameObject;
-        GG.transform.Find("body").GetComponent<PlayerACT>().ShowID = 0;
-        GG.transform.parent = transform.Find("ShowA").Find("Actor");
-        GG.transform.localScale = new Vector3(1, 1, 1);
-        GG.transform.localPosition = new Vector3(0, 0, 0);
+        GameObject actor = Instantiate(Resources.Load("AllScene/Actor/" + MainLoad.Perdata[12] + "/" + ActorID_A)) as GameObject;
+        actor.transform.Find("body").GetComponent<PlayerACT>().ShowID = 0;
+        actor.transform.parent = transform.Find("ShowA").Find("Actor");
+        actor.transform.localScale = new Vector3(1, 1, 1);
+        actor.transform.localPosition = new Vector3(0, 0, 0);
 
     }
 
@@ -85,18 +85,18 @@ public class PKScene : MonoBehaviour
         }
 
 
-        GameObject NBG = Instantiate(Resources.Load("AllScene/SceneB/" + RoomID_B)) as GameObject;
-        NBG.transform.parent = transform.Find("ShowB").Find("SceneB");
-        NBG.transform.localScale = new Vector3(1, 1, 1);
-        NBG.transform.localPosition = new Vector3(0, 0, 0);
-        NBG.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleOutsideMask;
+        GameObject sceneB = Instantiate(Resources.Load("AllScene/SceneB/" + RoomID_B)) as GameObject;
+        sceneB.transform.parent = transform.Find("ShowB").Find("SceneB");
+        sceneB.transform.localScale = new Vector3(1, 1, 1);
+        sceneB.transform.localPosition = new Vector3(0, 0, 0);
+        sceneB.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleOutsideMask;
 
 
-        GameObject NFG = Instantiate(Resources.Load("AllScene/SceneF/" + RoomID_B)) as GameObject;
-        NFG.transform.parent = transform.Find("ShowB").Find("SceneF");
-        NFG.transform.localScale = new Vector3(1, 1, 1);
-        NFG.transform.localPosition = new Vector3(0, 0, 0);
-        NFG.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleOutsideMask;
+        GameObject sceneF = Instantiate(Resources.Load("AllScene/SceneF/" + RoomID_B)) as GameObject;
+        sceneF.transform.parent = transform.Find("ShowB").Find("SceneF");
+        sceneF.transform.localScale = new Vector3(1, 1, 1);
+        sceneF.transform.localPosition = new Vector3(0, 0, 0);
+        sceneF.transform.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleOutsideMask;
 
 
 
@@ -105,11 +105,11 @@ public class PKScene : MonoBehaviour
             Destroy(transform.Find("ShowB").Find("Actor").GetChild(i).gameObject);
         }
 
-        GameObject GG = Instantiate(Resources.Load("AllScene/Actor/" + ActorClass + "/" + ActorID_B)) as GameObject;
-        GG.transform.Find("body").GetComponent<PlayerACT>().ShowID = 1;
-        GG.transform.parent = transform.Find("ShowB").Find("Actor");
-        GG.transform.localScale = new Vector3(1, 1, 1);
-        GG.transform.localPosition = new Vector3(0, 0, 0);
+        GameObject actor = Instantiate(Resources.Load("AllScene/Actor/" + ActorClass + "/" + ActorID_B)) as GameObject;
+        actor.transform.Find("body").GetComponent<PlayerACT>().ShowID = 1;
+        actor.transform.parent = transform.Find("ShowB").Find("Actor");
+        actor.transform.localScale = new Vector3(1, 1, 1);
+        actor.transform.localPosition = new Vector3(0, 0, 0);
 
     }
 }

@@ -65,11 +65,11 @@ public class DayTaskPanel : MonoBehaviour {
         transform.Find("AllTask").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 750);
 
         for (int T = 0; T < MainLoad.DayTask_now.Count; T++) {
-            GameObject PerGoods = Instantiate(PerTaskA) as GameObject;
-            PerGoods.name = T.ToString();
-            PerGoods.transform.parent = transform.Find("AllTask").Find("Viewport").Find("Content");
-            PerGoods.transform.localScale = new Vector3(1,1,1);
-            PerGoods.transform.localPosition = new Vector3(0,- 75 - 148*T,0);
+            GameObject tempTask = Instantiate(PerTaskA) as GameObject;
+            tempTask.name = T.ToString();
+            tempTask.transform.parent = transform.Find("AllTask").Find("Viewport").Find("Content");
+            tempTask.transform.localScale = new Vector3(1,1,1);
+            tempTask.transform.localPosition = new Vector3(0,- 75 - 148*T,0);
         }
     }
 

@@ -16,11 +16,11 @@ public class TipGoods:MonoBehaviour{
 		item.transform.localScale = new Vector3 (1, 1, 1);
 		item.transform.localPosition = new Vector3 (0, 0, 0);
 
-		float s = transform.parent.parent.Find ("GameUI").Find ("GoodsPriceBT").position.y + MainLoad.UIScaler * 300;
+		float endY = transform.parent.parent.Find ("GameUI").Find ("GoodsPriceBT").position.y + MainLoad.UIScaler * 300;
 		transform.localScale = new Vector3 (0, 0, 0);
 		transform.position = transform.parent.parent.Find ("GameUI").Find ("GoodsPriceBT").position + new Vector3 (0, MainLoad.UIScaler * 100, 0);
 		transform.DOScale (new Vector3 (1, 1, 1), 0.3f).SetEase(Ease.OutBack);
-		transform.DOMoveY (s, 1.2f).SetEase (Ease.OutCubic);
+		transform.DOMoveY (endY, 1.2f).SetEase (Ease.OutCubic);
 		Invoke ("EndShow", 1f);
 	}
 

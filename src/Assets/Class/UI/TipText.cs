@@ -8,12 +8,12 @@ public class TipText:MonoBehaviour{
 	}
 		
 	private void initShow(){
-		float s = (((float)Screen.height) * (1 / MainLoad.UIScaler) + 1) / 2 - 50;
-		float d = s / 2;
+		float endY = (((float)Screen.height) * (1 / MainLoad.UIScaler) + 1) / 2 - 50;
+		float d = endY / 2;
 		transform.localScale = new Vector3 (0, 0, 0);
 		transform.localPosition = new Vector3 (0, d, 0);
 		transform.DOScale (new Vector3 (1, 1, 1), 0.3f).SetEase (Ease.OutBack);
-		transform.DOLocalMoveY (s, 2).SetEase (Ease.OutCubic);
+		transform.DOLocalMoveY (endY, 2).SetEase (Ease.OutCubic);
 		Invoke ("EndShow", 1.5f);
 	}
 
