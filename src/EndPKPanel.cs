@@ -38,7 +38,7 @@ public class EndPKPanel : MonoBehaviour {
 
     void CloseBT() {
         if (MainLoad.PKNum > 50) {
-            MainLoad.Perdata[0] = System.Math.Min((long)MainLoad.FansMax, long.Parse(MainLoad.Perdata[0]) + FansAdd_now).ToString();
+            MainLoad.Perdata[0] = System.Math.Min(MainLoad.FansMax, long.Parse(MainLoad.Perdata[0]) + FansAdd_now).ToString();
             FormulaData.DayTaskAdd("2",1);
         }
         MainLoad.isSelling = false;

@@ -37,7 +37,7 @@ public class FestivalPanel : MonoBehaviour
 
         transform.Find("UpDateBT").Find("Text").GetComponent<Text>().text = "刷新";
 
-        transform.Find("AllFestival").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (20 + 360 * Mathf.CeilToInt(MainLoad.Festival_All.Count / 3f)));
+        transform.Find("AllFestival").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 20 + 360 * Mathf.CeilToInt(MainLoad.Festival_All.Count / 3f));
         for (int i = 0; i < MainLoad.Festival_All.Count; i++)
         {
             GameObject festival = Instantiate((GameObject)Resources.Load("AllFestival/" + i.ToString()));

@@ -40,7 +40,7 @@ public class GoodsSellPanel : MonoBehaviour
         {
             Destroy(transform.Find("AllGoods").Find("Viewport").Find("Content").GetChild(i).gameObject);
         }
-        transform.Find("AllGoods").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (10 + 120 * MainLoad.Goods_now.Count));
+        transform.Find("AllGoods").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 10 + 120 * MainLoad.Goods_now.Count);
         for (int i = 0; i < MainLoad.Goods_now.Count; i++)
         {
             GameObject goods = Instantiate((GameObject)Resources.Load("AllGoods/sell/" + MainLoad.Goods_now[i][0]));

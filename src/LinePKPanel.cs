@@ -40,17 +40,17 @@ public class LinePKPanel : MonoBehaviour
 
         transform.Find("UpDateBT").Find("Text").GetComponent<Text>().text = "刷新";
 
-        transform.Find("AllPK").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (20 + 360 * Mathf.CeilToInt((MainLoad.PlayerLv_Data.Count - 1) / 3f)));
+        transform.Find("AllPK").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 20 + 360 * Mathf.CeilToInt((MainLoad.PlayerLv_Data.Count - 1) / 3f));
         for (int i = 1; i < MainLoad.PlayerLv_Data.Count; i++)
         {
             string pathName = null;
             if (MainLoad.Perdata[12] == "0")
             {
-                pathName = "1" + "/" + i.ToString();
+                pathName = "1/" + i;
             }
             else
             {
-                pathName = "0" + "/" + i.ToString();
+                pathName = "0/" + i;
             }
             GameObject play = Instantiate((GameObject)Resources.Load("AllPK/" + pathName));
             play.name = i.ToString();

@@ -17,7 +17,7 @@ public class PerMessage : MonoBehaviour
         }
         else
         {
-            MessageText = MainLoad.AllMessageText[(MainLoad.skillID_now + 1)][TrueRandom.GetRandom(MainLoad.AllMessageText[(MainLoad.skillID_now + 1)].Count)];
+            MessageText = MainLoad.AllMessageText[MainLoad.skillID_now + 1][TrueRandom.GetRandom(MainLoad.AllMessageText[MainLoad.skillID_now + 1].Count)];
         }
     }
     void initShow()

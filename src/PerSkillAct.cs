@@ -35,7 +35,7 @@ public class PerSkillAct : MonoBehaviour
         }
         if (transform.Find("CD").GetComponent<Image>().fillAmount != SkillCD / float.Parse(MainLoad.SkillData_All[SkillID][5]))
         {
-            transform.Find("CD").GetComponent<Image>().fillAmount = (SkillCD / float.Parse(MainLoad.SkillData_All[SkillID][5]));
+            transform.Find("CD").GetComponent<Image>().fillAmount = SkillCD / float.Parse(MainLoad.SkillData_All[SkillID][5]);
         }
     }
     void clickBT()

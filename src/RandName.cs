@@ -145,6 +145,6 @@ public class RandName : MonoBehaviour
     public static string RandNameGet()
     {
 
-        return XingName[TrueRandom.GetRandom(XingName.Count)].ToString() + MingName[TrueRandom.GetRandom(MingName.Count)].ToString();
+        return XingName[TrueRandom.GetRandom(XingName.Count)] + MingName[TrueRandom.GetRandom(MingName.Count)];
     }
 }

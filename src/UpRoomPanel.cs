@@ -65,7 +65,7 @@ public class UpRoomPanel : MonoBehaviour
         }
         else
         {
-            GameObject instObj2 = Instantiate((GameObject)Resources.Load("AllRoom/" + "-1"));
+            GameObject instObj2 = Instantiate((GameObject)Resources.Load("AllRoom/-1"));
             instObj2.transform.Find("Tip").GetComponent<UnityEngine.UI.Text>().text = "(已满级)";
             instObj2.transform.parent = transform.Find("Next");
             instObj2.transform.localScale = new Vector3(1, 1, 1);

@@ -65,7 +65,7 @@ public class DayTaskPanel : MonoBehaviour {
         transform.Find("AllTask").Find("Viewport").Find("Content").GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 750);
 
         for (int T = 0; T < MainLoad.DayTask_now.Count; T++) {
-            GameObject tempTask = Instantiate(PerTaskA) as GameObject;
+            GameObject tempTask = Instantiate(PerTaskA);
             tempTask.name = T.ToString();
             tempTask.transform.parent = transform.Find("AllTask").Find("Viewport").Find("Content");
             tempTask.transform.localScale = new Vector3(1,1,1);

@@ -8,11 +8,10 @@ public class TipCash:MonoBehaviour{
 	}
 
 	private void initShow(){
-		float s = 400;
 		transform.localScale = new Vector3 (0, 0, 0);
 		transform.localPosition = new Vector3 (0, 100, 0);
 		transform.DOScale (new Vector3 (1, 1, 1), 0.3f).SetEase(Ease.OutBack);
-		transform.DOLocalMoveY (s, 1.4f).SetEase (Ease.OutCubic);
+		transform.DOLocalMoveY (400, 1.4f).SetEase (Ease.OutCubic);
 		Invoke ("EndShow", 1.2f);
 	}
 

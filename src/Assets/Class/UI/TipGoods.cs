@@ -9,7 +9,7 @@ public class TipGoods:MonoBehaviour{
 	}
 
 	private void initShow(){
-		transform.Find("Tip").GetComponent<Text> ().text = "-" + "@".Replace("@",Num.ToString());
+		transform.Find("Tip").GetComponent<Text> ().text = "-" + Num;
 
 		GameObject item = Instantiate (Resources.Load ("AllGoods/Tip/" + name) as GameObject);
 		item.transform.parent = transform.Find ("IconShow");

@@ -8,10 +8,9 @@ public class TipText:MonoBehaviour{
 	}
 		
 	private void initShow(){
-		float endY = (((float)Screen.height) * (1 / MainLoad.UIScaler) + 1) / 2 - 50;
-		float d = endY / 2;
+		float endY = (Screen.height * (1 / MainLoad.UIScaler) + 1) / 2 - 50;
 		transform.localScale = new Vector3 (0, 0, 0);
-		transform.localPosition = new Vector3 (0, d, 0);
+		transform.localPosition = new Vector3 (0, endY / 2, 0);
 		transform.DOScale (new Vector3 (1, 1, 1), 0.3f).SetEase (Ease.OutBack);
 		transform.DOLocalMoveY (endY, 2).SetEase (Ease.OutCubic);
 		Invoke ("EndShow", 1.5f);

@@ -18,8 +18,8 @@ public class NormalScene : MonoBehaviour {
         ActorID_last = -1;
     }
     void updateShow() {
-        if (RoomID_last != Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[2]) - 1) / (float)(MainLoad.RoomShowInit))) {
-            RoomID_last = Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[2]) - 1) / (float)(MainLoad.RoomShowInit));
+        if (RoomID_last != Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[2]) - 1) / MainLoad.RoomShowInit)) {
+            RoomID_last = Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[2]) - 1) / MainLoad.RoomShowInit);
 
             for (int i = 0; i < transform.Find("ShowA").Find("SceneF").childCount; i++) {
                 Destroy(transform.Find("ShowA").Find("SceneF").GetChild(i).gameObject);
@@ -37,8 +37,8 @@ public class NormalScene : MonoBehaviour {
             child2.transform.localScale = new Vector3(1f, 1f, 1f);
             child2.transform.localPosition = new Vector3(0f, 0f, 0f);
         }
-        if (ActorID_last != Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[3]) - 1) / (float)(MainLoad.LooksShowInit))) {
-            ActorID_last = Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[3]) - 1) / (float)(MainLoad.LooksShowInit));
+        if (ActorID_last != Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[3]) - 1) / MainLoad.LooksShowInit)) {
+            ActorID_last = Mathf.FloorToInt((float)(int.Parse(MainLoad.Perdata[3]) - 1) / MainLoad.LooksShowInit);
 
             for (int i = 0; i < transform.Find("ShowA").Find("Actor").childCount; i++) {
                 Destroy(transform.Find("ShowA").Find("Actor").GetChild(i).gameObject);

@@ -48,11 +48,7 @@ public class OutLineAwardPanel : MonoBehaviour {
             MainLoad.Perdata[1] = (int.Parse(MainLoad.Perdata[1].Split('|')[0]) + 1).ToString() + "|" + (int.Parse(MainLoad.Perdata[1].Split('|')[1]) - 100000000).ToString();
         }
 
-        List<List<string>> TipShowNow = MainLoad.TipShow;
-        List<string> Node = new List<string>();
-        Node.Add("2");
-        Node.Add(FormulaData.CashGetOutLine(TimeOut).ToString());
-        TipShowNow.Add(Node);
+        MainLoad.TipShow.Add(new List<string> { "2", FormulaData.CashGetOutLine(TimeOut).ToString() });
 
         MainLoad.isSaveData = true;
         MainLoad.isOpenOutLineAwardPanel = false;
@@ -65,11 +61,7 @@ public class OutLineAwardPanel : MonoBehaviour {
             MainLoad.Perdata[1] = (int.Parse(MainLoad.Perdata[1].Split('|')[0]) + 1).ToString() + "|" + (int.Parse(MainLoad.Perdata[1].Split('|')[1]) - 100000000).ToString();
         }
 
-        List<List<string>> TipShowNow = MainLoad.TipShow;
-        List<string> Node = new List<string>();
-        Node.Add("2");
-        Node.Add((FormulaData.CashGetOutLine(TimeOut) * 3).ToString());
-        TipShowNow.Add(Node);
+        MainLoad.TipShow.Add(new List<string> { "2", (FormulaData.CashGetOutLine(TimeOut) * 3).ToString() });
 
         MainLoad.isSaveData = true;
         MainLoad.isOpenOutLineAwardPanel = false;

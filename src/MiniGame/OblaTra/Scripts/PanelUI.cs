@@ -206,38 +206,38 @@ public class PanelUI : MonoBehaviour {
     void UpdateTipShow() {
         if (MainLoad.TipShow.Count > 0) {
             if (MainLoad.TipShow[0][0] == "0") {
-                GameObject Obj = (GameObject)Instantiate(TipText);
+                GameObject Obj = Instantiate(TipText);
                 Obj.transform.parent = transform;
                 Obj.transform.Find("Text").GetComponent<Text>().text = MainLoad.TipShow[0][1];
                 Obj.transform.Find("Text").GetComponent<Text>().color = new Color(0.1f, 0.68f, 0f, 1f);
             }
             else if (MainLoad.TipShow[0][0] == "1") {
-                GameObject Obj = (GameObject)Instantiate(TipText);
+                GameObject Obj = Instantiate(TipText);
                 Obj.transform.parent = transform;
                 Obj.transform.Find("Text").GetComponent<Text>().text = MainLoad.TipShow[0][1];
                 Obj.transform.Find("Text").GetComponent<Text>().color = new Color(0.87f, 0.18f, 0.13f, 1f);
             }
             else if (MainLoad.TipShow[0][0] == "2") {
-                GameObject Obj = (GameObject)Instantiate(TipCash);
+                GameObject Obj = Instantiate(TipCash);
                 Obj.transform.parent = transform;
                 Obj.transform.Find("CashNum").Find("Num").GetComponent<Text>().text = "+@".Replace("@", FormulaData.NumShow(0, int.Parse(MainLoad.TipShow[0][1]), 2));
             }
             else if (MainLoad.TipShow[0][0] == "3") {
-                GameObject Obj = (GameObject)Instantiate(TipGoods);
+                GameObject Obj = Instantiate(TipGoods);
                 Obj.transform.parent = transform;
                 Obj.name = MainLoad.TipShow[0][1];
                 Obj.GetComponent<TipGoods>().Num = int.Parse(MainLoad.TipShow[0][2]);
             }
             else if (MainLoad.TipShow[0][0] == "4") {
                 MainLoad.AudioID = 2;
-                GameObject Obj = (GameObject)Instantiate(TipLvUp);
+                GameObject Obj = Instantiate(TipLvUp);
                 Obj.transform.parent = transform;
                 Obj.transform.localPosition = new Vector3(0f, 0f, 0f);
                 Obj.name = MainLoad.TipShow[0][1];
             }
             else if (MainLoad.TipShow[0][0] == "5") {
                 MainLoad.AudioID = 3;
-                GameObject Obj = (GameObject)Instantiate(TipSkill);
+                GameObject Obj = Instantiate(TipSkill);
                 Obj.transform.parent = transform;
                 Obj.transform.localPosition = new Vector3(0f, 0f, 0f);
                 Obj.name = MainLoad.TipShow[0][1];

@@ -497,14 +497,14 @@ public class MainLoad : MonoBehaviour
                     Perdata[4] = DataCode.ReCodeStr(xe.GetAttribute("e"), 4);
                     Perdata[5] = DataCode.ReCodeStr(xe.GetAttribute("f"), 5);
                     Perdata[6] = DataCode.ReCodeStr(xe.GetAttribute("g"), 9);
-                    Perdata[7] = (xe.GetAttribute("h"));
-                    Perdata[8] = (xe.GetAttribute("i"));
-                    Perdata[9] = (xe.GetAttribute("j"));
-                    Perdata[10] = (xe.GetAttribute("k"));
-                    Perdata[11] = (xe.GetAttribute("l"));
-                    Perdata[12] = (xe.GetAttribute("m"));
-                    Perdata[13] = (xe.GetAttribute("n"));
-                    Perdata[14] = (xe.GetAttribute("o"));
+                    Perdata[7] = xe.GetAttribute("h");
+                    Perdata[8] = xe.GetAttribute("i");
+                    Perdata[9] = xe.GetAttribute("j");
+                    Perdata[10] = xe.GetAttribute("k");
+                    Perdata[11] = xe.GetAttribute("l");
+                    Perdata[12] = xe.GetAttribute("m");
+                    Perdata[13] = xe.GetAttribute("n");
+                    Perdata[14] = xe.GetAttribute("o");
                 }
                 ///1 读取技能列表信息
                 if (xe.Name == "a2")
@@ -521,7 +521,7 @@ public class MainLoad : MonoBehaviour
                     {
                         DataCode.ReCodeStr(xe.GetAttribute("a"),7),
                         DataCode.ReCodeStr(xe.GetAttribute("b"),8),
-                        (xe.GetAttribute("c"))
+                        xe.GetAttribute("c")
                     });
                 }
                 ///3 读取节日数据
@@ -529,7 +529,7 @@ public class MainLoad : MonoBehaviour
                 {
                     FestivalData_Now.Add(new List<string>()
                     {
-                        (xe.GetAttribute("a")),
+                        xe.GetAttribute("a"),
                     });
                 }
                 ///4 读取成就列表数据
@@ -537,7 +537,7 @@ public class MainLoad : MonoBehaviour
                 {
                     Achieve_now.Add(new List<string>()
                     {
-                        (xe.GetAttribute("a")),
+                        xe.GetAttribute("a"),
                     });
                 }
                 ///5 读取连麦Pk的Data
@@ -545,7 +545,7 @@ public class MainLoad : MonoBehaviour
                 {
                     LinePKData_now.Add(new List<string>()
                     {
-                        (xe.GetAttribute("a")),
+                        xe.GetAttribute("a"),
                     });
                 }
 
@@ -564,43 +564,43 @@ public class MainLoad : MonoBehaviour
                 if (xe.Name == "a8")
                 {
                     ///7 读取SetData
-                    SetData[0] = ((xe.GetAttribute("a")));
-                    SetData[1] = ((xe.GetAttribute("b")));
-                    SetData[2] = ((xe.GetAttribute("c")));
+                    SetData[0] = xe.GetAttribute("a");
+                    SetData[1] = xe.GetAttribute("b");
+                    SetData[2] = xe.GetAttribute("c");
                 }
                 if (xe.Name == "a9")
                 {
                     /// 8读取GoodsPriceInit_now
-                    GoodsPriceInit_now[0] = ((xe.GetAttribute("aa")));
-                    GoodsPriceInit_now[1] = ((xe.GetAttribute("ab")));
-                    GoodsPriceInit_now[2] = ((xe.GetAttribute("ac")));
-                    GoodsPriceInit_now[3] = ((xe.GetAttribute("ad")));
-                    GoodsPriceInit_now[4] = ((xe.GetAttribute("ae")));
-                    GoodsPriceInit_now[5] = ((xe.GetAttribute("af")));
-                    GoodsPriceInit_now[6] = ((xe.GetAttribute("ag")));
-                    GoodsPriceInit_now[7] = ((xe.GetAttribute("ah")));
-                    GoodsPriceInit_now[8] = ((xe.GetAttribute("ai")));
-                    GoodsPriceInit_now[9] = ((xe.GetAttribute("aj")));
-                    GoodsPriceInit_now[10] = ((xe.GetAttribute("ak")));
-                    GoodsPriceInit_now[11] = ((xe.GetAttribute("al")));
-                    GoodsPriceInit_now[12] = ((xe.GetAttribute("am")));
-                    GoodsPriceInit_now[13] = ((xe.GetAttribute("an")));
-                    GoodsPriceInit_now[14] = ((xe.GetAttribute("ao")));
-                    GoodsPriceInit_now[15] = ((xe.GetAttribute("ap")));
-                    GoodsPriceInit_now[16] = ((xe.GetAttribute("aq")));
-                    GoodsPriceInit_now[17] = ((xe.GetAttribute("ar")));
-                    GoodsPriceInit_now[18] = ((xe.GetAttribute("as")));
-                    GoodsPriceInit_now[19] = ((xe.GetAttribute("at")));
-                    GoodsPriceInit_now[20] = ((xe.GetAttribute("au")));
-                    GoodsPriceInit_now[21] = ((xe.GetAttribute("av")));
-                    GoodsPriceInit_now[22] = ((xe.GetAttribute("aw")));
-                    GoodsPriceInit_now[23] = ((xe.GetAttribute("ax")));
-                    GoodsPriceInit_now[24] = ((xe.GetAttribute("ay")));
-                    GoodsPriceInit_now[25] = ((xe.GetAttribute("az")));
-                    GoodsPriceInit_now[26] = ((xe.GetAttribute("bc")));
-                    GoodsPriceInit_now[27] = ((xe.GetAttribute("bd")));
-                    GoodsPriceInit_now[28] = ((xe.GetAttribute("be")));
-                    GoodsPriceInit_now[29] = ((xe.GetAttribute("bf")));
+                    GoodsPriceInit_now[0] = xe.GetAttribute("aa");
+                    GoodsPriceInit_now[1] = xe.GetAttribute("ab");
+                    GoodsPriceInit_now[2] = xe.GetAttribute("ac");
+                    GoodsPriceInit_now[3] = xe.GetAttribute("ad");
+                    GoodsPriceInit_now[4] = xe.GetAttribute("ae");
+                    GoodsPriceInit_now[5] = xe.GetAttribute("af");
+                    GoodsPriceInit_now[6] = xe.GetAttribute("ag");
+                    GoodsPriceInit_now[7] = xe.GetAttribute("ah");
+                    GoodsPriceInit_now[8] = xe.GetAttribute("ai");
+                    GoodsPriceInit_now[9] = xe.GetAttribute("aj");
+                    GoodsPriceInit_now[10] = xe.GetAttribute("ak");
+                    GoodsPriceInit_now[11] = xe.GetAttribute("al");
+                    GoodsPriceInit_now[12] = xe.GetAttribute("am");
+                    GoodsPriceInit_now[13] = xe.GetAttribute("an");
+                    GoodsPriceInit_now[14] = xe.GetAttribute("ao");
+                    GoodsPriceInit_now[15] = xe.GetAttribute("ap");
+                    GoodsPriceInit_now[16] = xe.GetAttribute("aq");
+                    GoodsPriceInit_now[17] = xe.GetAttribute("ar");
+                    GoodsPriceInit_now[18] = xe.GetAttribute("as");
+                    GoodsPriceInit_now[19] = xe.GetAttribute("at");
+                    GoodsPriceInit_now[20] = xe.GetAttribute("au");
+                    GoodsPriceInit_now[21] = xe.GetAttribute("av");
+                    GoodsPriceInit_now[22] = xe.GetAttribute("aw");
+                    GoodsPriceInit_now[23] = xe.GetAttribute("ax");
+                    GoodsPriceInit_now[24] = xe.GetAttribute("ay");
+                    GoodsPriceInit_now[25] = xe.GetAttribute("az");
+                    GoodsPriceInit_now[26] = xe.GetAttribute("bc");
+                    GoodsPriceInit_now[27] = xe.GetAttribute("bd");
+                    GoodsPriceInit_now[28] = xe.GetAttribute("be");
+                    GoodsPriceInit_now[29] = xe.GetAttribute("bf");
                 }
             }
         }
